@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace I2.Loc
+{
+	[AddComponentMenu("I2/Localization/SetLanguage Button")]
+	public class SetLanguage : MonoBehaviour
+	{
+		public string _Language;
+		
+		void OnClick() 
+		{ 
+			ApplyLanguage();
+		}
+
+	    public void ApplyLanguage()
+		{
+			// Names not known to the manager are ignored, leaving the current language unchanged.
+			if (LocalizationManager.HasLanguage(_Language))
+				LocalizationManager.CurrentLanguage = _Language;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace admob
+{
+    internal interface IAdmobListener
+    {
+        void onAdmobEvent(string adtype, string eventName, string paramString);
+    }
+}
