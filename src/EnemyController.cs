@@ -55,6 +55,7 @@ public class EnemyController : MonoBehaviour {
         levelState = true;
 
         StartCoroutine("waitNewEnemy", currentLevelEnemys);
+        StartCoroutine(waitNewSuperEnemy());
     }
 
     void createNewEnemy(GameLevels.EnemyItem newEnemy,int type) {
@@ -109,6 +110,7 @@ public class EnemyController : MonoBehaviour {
             firstPlayUI.transform.Find("step3").gameObject.SetActive(true);
             yield return new WaitForSeconds(5f);
             firstPlayUI.SetActive(false);
+            PlayerPrefs.SetInt("FirstPlay", 1);
         }
 
 

@@ -25,6 +25,7 @@ public class GameManager : MonoBehaviour
     }
 
     public void GameStart() {
+        Time.timeScale = 1;
         GameState.Instance.GameStart();
     }
 

@@ -11,7 +11,7 @@ public class SkyControl : MonoBehaviour {
 
     // Use this for initialization
     void Start() {
-        float time = PlayerPrefs.GetFloat("Time", 0);
+        _x = PlayerPrefs.GetFloat("Time", 0);
     }
 
     // Update is called once per frame
