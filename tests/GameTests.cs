@@ -260,6 +260,7 @@ public class GameTests
     {
         Play(1);
         WaitUntil(() => Find("CompletePanel") != null, 80);
+        Run("wait 0.1");
         int standing = new[] { "LauncherBuilding", "BarrageBuilding", "RadarBuilding" }.Count(n => Find(n) != null);
         Assert.NotNull(Find("CompletePanel"));
         Assert.Equal(standing, new[] { "Star1", "Star2", "Star3" }.Count(n => Find(n) != null));
