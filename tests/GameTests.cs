@@ -19,7 +19,8 @@ public class GameTests
     static void Run(params string[] lines) { foreach (var line in lines) Commands.Run(line); }
     static GameObject Find(string name) => GameObject.Find(name);
     static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
-    static int Count(string name) => Engine.Roots.Count(g => g.name == name);
+    static IEnumerable<GameObject> Named(string name) => Engine.Roots.Where(g => g.name == name);
+    static int Count(string name) => Named(name).Count();
     static BuildingManager Building(string name) => Get<BuildingManager>(name);
 
     static void Play(int level, bool tutorialSeen = true)
@@ -41,7 +42,7 @@ public class GameTests
         for (int i = 0; i < seconds * 10; i++)
         {
             Run("wait 0.1");
-            seen.UnionWith(Engine.Roots.Where(g => g.name == name));
+            seen.UnionWith(Named(name));
         }
         return seen;
     }
@@ -309,7 +310,7 @@ public class GameTests
         Run("wait 3.5");
         Assert.NotEqual(0, Count("Bomber(Clone)"));
         Run("wait 3");
-        var bomb = Engine.Roots.First(g => g.name == "Bomb(Clone)");
+        var bomb = Named("Bomb(Clone)").First();
         Run("wait 5");
         Assert.Equal(0, bomb.transform.position.y, 2);
     }
