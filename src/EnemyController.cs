@@ -120,9 +120,10 @@ public class EnemyController : MonoBehaviour {
             waveFinished = false;
             wave[waveNum].SetActive(true);
 
+            int shownWave = waveNum;
             StartCoroutine(DelayDoIt(new Action(() =>
             {
-                wave[waveNum].SetActive(false);
+                wave[shownWave].SetActive(false);
             })));
 
             int t1_count = item.enemytype1_count;

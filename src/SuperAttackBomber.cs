@@ -28,7 +28,7 @@ public class SuperAttackBomber : MonoBehaviour {
         Vector3 velocity = new Vector3(transform.position.x+550, transform.position.y, transform.position.z);
         attackX = Random.Range(-130, 130);
         Debug.Log(attackX);
-        Quaternion q = Quaternion.Euler(0, 90, transform.rotation.z - 90);
+        Quaternion q = Quaternion.Euler(0, 90, transform.rotation.eulerAngles.z - 90);
         transform.DOMove(velocity, 3).SetEase(Ease.Linear);
         transform.DORotateQuaternion(q, 3);
     }

@@ -119,6 +119,7 @@ public class GameTests
         Assert.Equal("Lv 1", Get<Text>("LevelText").text);
         Assert.Equal(6 + 9 + 12 + 20, Get<Slider>("TimeSlider").maxValue);
         Assert.NotNull(Find("Wave1"));
+        GameLevels.Instance.loadedLevels.enemy_levels[0][1].attack_interval = 0.1f;
         Run("wait 3");
         var missile = Find("EnemyContorller").transform.GetChild(0);
         Assert.True(missile.position.y < 450);
@@ -126,6 +127,10 @@ public class GameTests
         Assert.InRange(missile.position.y, 0, 60);
         Run("wait 2.1");
         Assert.False(missile);
+        // The second wave is sent within two seconds and still hides its own banner.
+        WaitUntil(() => Find("Wave2") != null, 20);
+        Run("wait 2.1");
+        Assert.Null(Find("Wave2"));
     }
 
     [Fact]
