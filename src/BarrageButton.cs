@@ -16,7 +16,7 @@ public class BarrageButton : MonoBehaviour
     bool flag = true;
     void Start()
     {
-        x = (float)transform.position.x;
+        x = transform.position.x;
         // Cooldown in seconds is 30 minus the upgrade, so a BarrageCD of 5 gives 25.
         cd = 30 - PlayerData.Instance.BarrageCD;
         StartCoroutine(MoveBack());

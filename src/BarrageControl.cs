@@ -52,7 +52,7 @@ public class BarrageControl : MonoBehaviour
             x = Random.Range(-125f, 125f);
             y = Random.Range(150f, 400f);
             pos = new Vector3(x, y, 0);
-            var missile = Instantiate(pre_barrage, pos, Quaternion.identity);
+            Instantiate(pre_barrage, pos, Quaternion.identity);
         }
     }
 }

@@ -69,7 +69,7 @@ public class EnemyController : MonoBehaviour {
 
         GameObject enemyMissile = GameObject.Instantiate(enemyList[type - 1], enemyStart, Quaternion.identity);
 
-        enemyMissile.gameObject.transform.rotation = enemyRotation;
+        enemyMissile.transform.rotation = enemyRotation;
         enemyMissile.SendMessage("setAttackLong", enemyAttackLong);
         enemyMissile.SendMessage("setEnemyStart", enemyStart);
         enemyMissile.SendMessage("setEnemyTarget", enemyTarget);
@@ -88,7 +88,7 @@ public class EnemyController : MonoBehaviour {
 
         GameObject enemyMissile = GameObject.Instantiate(enemyList[0], enemyStart, Quaternion.identity);
 
-        enemyMissile.gameObject.transform.rotation = enemyRotation;
+        enemyMissile.transform.rotation = enemyRotation;
         enemyMissile.SendMessage("setAttackLong", enemyAttackLong);
         enemyMissile.SendMessage("setEnemyStart", enemyStart);
         enemyMissile.SendMessage("setEnemyTarget", enemyTarget);
@@ -121,10 +121,10 @@ public class EnemyController : MonoBehaviour {
             wave[waveNum].SetActive(true);
 
             int shownWave = waveNum;
-            StartCoroutine(DelayDoIt(new Action(() =>
+            StartCoroutine(DelayDoIt(() =>
             {
                 wave[shownWave].SetActive(false);
-            })));
+            }));
 
             int t1_count = item.enemytype1_count;
             int t2_count = item.enemytype2_count;
@@ -190,7 +190,7 @@ public class EnemyController : MonoBehaviour {
             yield return new WaitForSeconds(3);
             GameObject enemyMissile = GameObject.Instantiate(superEnemyList[0], enemyStart, Quaternion.identity);
             Quaternion enemyRotation = Quaternion.FromToRotation(Vector3.forward, Vector3.right);
-            enemyMissile.gameObject.transform.rotation = enemyRotation;
+            enemyMissile.transform.rotation = enemyRotation;
         }
         
     }

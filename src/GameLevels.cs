@@ -37,15 +37,13 @@ public class GameLevels : MonoBehaviour {
     }
 
     public void loadFromFile() {
-        currentLevelData = Resources.Load(Application.dataPath + "GameData/LevelData") as TextAsset;
         currentLevelData = Resources.Load<TextAsset>("GameData/LevelData");
         loadedLevels = JsonConvert.DeserializeObject<allLevels>(currentLevelData.text);
     }
 
     public List<EnemyItem> GetCurrentLevelData(int level)
     {
-        List<EnemyItem> temp = loadedLevels.enemy_levels[level - 1];
-        return temp;
+        return loadedLevels.enemy_levels[level - 1];
     }
 
     public string GetLoadPathByBulidTarget()

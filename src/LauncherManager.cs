@@ -44,10 +44,10 @@ public class LauncherManager : MonoBehaviour
             target_point1.transform.position = pos;
 
             missile[n].transform.SetParent(transform);
-            missile[n].gameObject.GetComponent<DefenseMissile>().SetSmokeDuration(t);
-            StartCoroutine(missile[n].gameObject.GetComponent<DefenseMissile>().DMissileBlast(t));
+            missile[n].GetComponent<DefenseMissile>().SetSmokeDuration(t);
+            StartCoroutine(missile[n].GetComponent<DefenseMissile>().DMissileBlast(t));
 
-            missile[n].gameObject.transform.DOMove(pos, t).SetEase(Ease.Linear);
+            missile[n].transform.DOMove(pos, t).SetEase(Ease.Linear);
         }
 
         if (n == 3)
@@ -59,7 +59,7 @@ public class LauncherManager : MonoBehaviour
                 launcher_temp.transform.DOMoveY(launcher_temp.transform.position.y + 20, reloadTime).SetEase(Ease.Linear).OnComplete(() =>
                 {
                     launcher_temp.transform.SetParent(transform);
-                    launcher_temp.gameObject.name = "missile_launcher";
+                    launcher_temp.name = "missile_launcher";
                     Destroy(last_launcher);
                     last_launcher = launcher_temp;
                     turret = last_launcher.transform.Find("GameObject").gameObject;

@@ -53,10 +53,10 @@ public class RadarController : MonoBehaviour
         float t = temp / autoMissileSpeed;                  //计算飞行时间 = 飞行距离 / 速度
         GameObject tempMissile = GameObject.Instantiate(radarMissile, transform.position, Quaternion.identity);
         tempMissile.SetActive(true);
-        tempMissile.gameObject.transform.rotation = Quaternion.FromToRotation(Vector3.up, missileTarget);
+        tempMissile.transform.rotation = Quaternion.FromToRotation(Vector3.up, missileTarget);
 
-        tempMissile.gameObject.GetComponent<DefenseMissile>().SetSmokeDuration(t);
-        StartCoroutine(tempMissile.gameObject.GetComponent<DefenseMissile>().DMissileBlast(t));
-        tempMissile.gameObject.transform.DOMove(target, t).SetEase(Ease.Linear);
+        tempMissile.GetComponent<DefenseMissile>().SetSmokeDuration(t);
+        StartCoroutine(tempMissile.GetComponent<DefenseMissile>().DMissileBlast(t));
+        tempMissile.transform.DOMove(target, t).SetEase(Ease.Linear);
     }
 }

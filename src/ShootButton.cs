@@ -26,7 +26,7 @@ public class ShootButton : MonoBehaviour {
     }
 
     void ShootMissile() {
-        Vector3 direction = pos - new Vector3(0, 0, 0);
+        Vector3 direction = pos - Vector3.zero;
         float dis = Mathf.Sqrt(direction.x * direction.x + direction.y * direction.y);
         float t = dis / Speed;
         GameObject laucher = GameObject.Find("Laucher");

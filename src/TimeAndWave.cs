@@ -20,8 +20,7 @@ public class TimeAndWave : MonoBehaviour {
         float max = PlayerData.Instance.WaveTime[0] + PlayerData.Instance.WaveTime[1] + PlayerData.Instance.WaveTime[2] + 20;//一关总共时间
         TimeSlider.GetComponent<Slider>().maxValue = max;
         float x, x2;
-        float delta;
-        delta = -35f;
+        float delta = -35f;
         x = (515 * (PlayerData.Instance.WaveTime[0] + PlayerData.Instance.WaveTime[1])) / max+delta;
         img[1].GetComponent<RectTransform>().anchoredPosition = new Vector2(x, img[1].GetComponent<RectTransform>().anchoredPosition.y);
         x2 =( 515 * (PlayerData.Instance.WaveTime[0] + PlayerData.Instance.WaveTime[1] + PlayerData.Instance.WaveTime[2])) / max+delta;

@@ -27,8 +27,8 @@ public class enemyCurve01 : enemyMissileClass
         float point_x1 = UnityEngine.Random.Range(enemyStart.x, enemyTarget.x);
         float point_x2 = UnityEngine.Random.Range(enemyStart.x, enemyTarget.x);
         //更改轨迹点的y数值
-        float point_y1 = UnityEngine.Random.Range(270+10+0, 350+50);
-        float point_y2 = UnityEngine.Random.Range(60+20, 150+30);
+        float point_y1 = UnityEngine.Random.Range(280, 400);
+        float point_y2 = UnityEngine.Random.Range(80, 180);
 
         pathTween = transform.DOPath(new Vector3[]
         {
