@@ -13,7 +13,7 @@ public class BarrageButton : MonoBehaviour
     public GameObject BarrageBuilding;
     float t, x;
     int cd = 30;
-    bool flag = true;
+    bool ready = true;
     void Start()
     {
         x = transform.position.x;
@@ -24,12 +24,12 @@ public class BarrageButton : MonoBehaviour
 
     void Update()
     {
-        if (flag == false)
+        if (ready == false)
         {
             // After cd seconds, re-enable and slide back to x, then hide again two seconds later.
             if ((t += Time.deltaTime) >= cd)
             {
-                flag = true;
+                ready = true;
                 gameObject.GetComponent<Button>().interactable = true;
                 transform.DOMoveX(x, 1f).OnComplete(() => {
                     StartCoroutine(MoveBack());
@@ -48,7 +48,7 @@ public class BarrageButton : MonoBehaviour
         transform.DOMoveX(x + 52, 1f);
         gameObject.GetComponent<Button>().interactable = false;
         t = 0;
-        flag = false;
+        ready = false;
     }
 
     IEnumerator MoveBack()

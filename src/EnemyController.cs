@@ -199,10 +199,10 @@ public class EnemyController : MonoBehaviour {
 
     void SetBasicValues() {
 
-        Vector3 bottomRightPoint = currentCamera.ViewportToWorldPoint(new Vector3(1, 1, Mathf.Abs(currentCamera.transform.position.z)));
-        float zoneMinX = currentCamera.transform.position.x - (bottomRightPoint.x - currentCamera.transform.position.x), zoneMaxX = bottomRightPoint.x;
-        float zoneMaxY = bottomRightPoint.y;
-        float zoneMinY = currentCamera.transform.position.y - (bottomRightPoint.y - currentCamera.transform.position.y);
+        Vector3 topRightPoint = currentCamera.ViewportToWorldPoint(new Vector3(1, 1, Mathf.Abs(currentCamera.transform.position.z)));
+        float zoneMinX = currentCamera.transform.position.x - (topRightPoint.x - currentCamera.transform.position.x), zoneMaxX = topRightPoint.x;
+        float zoneMaxY = topRightPoint.y;
+        float zoneMinY = currentCamera.transform.position.y - (topRightPoint.y - currentCamera.transform.position.y);
         screenWidth = zoneMaxX - zoneMinX;
         screenHeight = zoneMaxY - zoneMinY;//得到屏幕的宽和高
     }

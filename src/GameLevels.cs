@@ -46,7 +46,7 @@ public class GameLevels : MonoBehaviour {
         return loadedLevels.enemy_levels[level - 1];
     }
 
-    public string GetLoadPathByBulidTarget()
+    public string GetLoadPathByBuildTarget()
     {
         string path = string.Empty;
 #if UNITY_EDITOR

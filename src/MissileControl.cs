@@ -23,8 +23,8 @@ public class MissileControl : MonoBehaviour
     void ShootMissile()
     {
         Vector3 v = pos - transform.position;
-        float temp = Mathf.Sqrt((v.x * v.x) + (v.y * v.y));  //计算飞行距离 = （x^2+y^2）^(1/2)
-        float t = temp / Speed;                  //计算飞行时间 = 飞行距离 / 速度
+        float distance = Mathf.Sqrt((v.x * v.x) + (v.y * v.y));  //计算飞行距离 = （x^2+y^2）^(1/2)
+        float t = distance / Speed;                  //计算飞行时间 = 飞行距离 / 速度
         GameObject ob = GameObject.Find("Laucher");
         if (ob)
         {

@@ -11,7 +11,7 @@ public class RadarButton : MonoBehaviour
     private float t;
     private float x;
     private int cd = 30;
-    private bool flag = true;
+    private bool ready = true;
 
     void Start()
     {
@@ -22,10 +22,10 @@ public class RadarButton : MonoBehaviour
 
     void Update()
     {
-        if(!flag){
+        if(!ready){
             t += Time.deltaTime;
             if(t>=cd){
-                flag = true;
+                ready = true;
                 gameObject.GetComponent<Button>().interactable = true;
                 transform.DOMoveX(x, 1).OnComplete(()=>
                 {
@@ -45,7 +45,7 @@ public class RadarButton : MonoBehaviour
         gameObject.GetComponent<Button>().interactable = false;
 
         t = 0;
-        flag = false;
+        ready = false;
     }
 
 

@@ -49,8 +49,8 @@ public class RadarController : MonoBehaviour
     public void radarMissileShoot(Vector3 target)
     {
         Vector3 missileTarget = target - transform.position;
-        float temp = Mathf.Sqrt((missileTarget.x * missileTarget.x) + (missileTarget.y * missileTarget.y));  //计算飞行距离 = （x^2+y^2）^(1/2)
-        float t = temp / autoMissileSpeed;                  //计算飞行时间 = 飞行距离 / 速度
+        float distance = Mathf.Sqrt((missileTarget.x * missileTarget.x) + (missileTarget.y * missileTarget.y));  //计算飞行距离 = （x^2+y^2）^(1/2)
+        float t = distance / autoMissileSpeed;                  //计算飞行时间 = 飞行距离 / 速度
         GameObject tempMissile = GameObject.Instantiate(radarMissile, transform.position, Quaternion.identity);
         tempMissile.SetActive(true);
         tempMissile.transform.rotation = Quaternion.FromToRotation(Vector3.up, missileTarget);

@@ -17,8 +17,8 @@ public class buildHealthPoint : MonoBehaviour
         // by index.
         for(int i = 0; i < UIItems.Count; i++)
         {
-            var buildHeight = TargetItems[i].Find("CenterCube").GetComponent<Renderer>().bounds.center;
-            UIItems[i].position = m_Camera.WorldToScreenPoint(buildHeight);
+            var buildCenter = TargetItems[i].Find("CenterCube").GetComponent<Renderer>().bounds.center;
+            UIItems[i].position = m_Camera.WorldToScreenPoint(buildCenter);
         }
     }
 

@@ -45,7 +45,7 @@ public class enemyMissileClass : MonoBehaviour {
             if (PlayerData.Instance.getAutoCount() < PlayerData.Instance.Auto_Missile)
             {
                 PlayerData.Instance.addAutoCount();
-                StartCoroutine("autoDebug", duration);
+                StartCoroutine("autoDefense", duration);
             }
             else
             {
@@ -57,7 +57,7 @@ public class enemyMissileClass : MonoBehaviour {
     }
 
 
-    IEnumerator autoDebug(float duration){
+    IEnumerator autoDefense(float duration){
         pathTween.Pause();
         pathTween.ForceInit();
         pathPoints = new Vector3[400];
